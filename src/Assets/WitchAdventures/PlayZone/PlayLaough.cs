@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PlayLaough : MonoBehaviour {
+    public void PlaySound(AudioClip clip) {
+        GetComponent<AudioSource>().clip = clip;
+        GetComponent<AudioSource>().Play();
+    }
+}
