@@ -136,7 +136,7 @@ public class FirePooling : MonoBehaviour
             if( FireToPooledsList.Count < maxGrowAmount)
             {
 
-                tempGameObject = (GameObject)Instantiate( Resources.Load("Fire"));
+                tempGameObject = (GameObject)Instantiate( Resources.Load(firename));
                 FireToPooledsList.Add(tempGameObject);
                 return tempGameObject;
             }

@@ -1089,7 +1089,7 @@ public class MainUIManager : MonoBehaviour
             CurrentShoeShowing = Shoenumber;
 
             SlectShoeInternal();
-            SoundManager.Instance.PlaySfx("ClickdSfx");
+            SoundManager.Instance.PlaySfx("ClickSfx");
         }
         else
         {

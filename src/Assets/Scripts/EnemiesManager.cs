@@ -120,7 +120,7 @@ public class EnemiesManager : MonoBehaviour
             int number;
             if( r < 0.3f)
             {
-                number = MaxLimit;
+                number = MaxLimit-1;
             }else
             {
                 number = Random.Range( MinLimit , MaxLimit-1);

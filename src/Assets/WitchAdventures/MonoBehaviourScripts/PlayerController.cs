@@ -63,6 +63,7 @@ public class PlayerController : MonoBehaviour
     }
 
     public void Shake() {
+        StartCoroutine("ShakeCo");
     }
 
     IEnumerator ShakeCo() {
