@@ -61,6 +61,14 @@ public abstract class GameTest : IDisposable
         Engine.Frame();
     }
 
+    // The witch dies to an enemy shot.
+    protected static void Die()
+    {
+        Object.Instantiate(Resources.Load("SimpleFireEnemy"), Find("Witch").transform.position, Quaternion.identity);
+        Touch("Witch", "SimpleFireEnemy(Clone)");
+        Engine.Frame();
+    }
+
     protected static bool Touch(string a, string b) { return Physics2D.Touch(Find(a).GetComponent<Collider2D>(), Find(b).GetComponent<Collider2D>()); }
 
     // From the main menu into the level, as a player taps through it.
@@ -76,7 +84,7 @@ public abstract class GameTest : IDisposable
         Wait(1.6f);
     }
 
-    // Fires the witch's bullets into the target, one a shot.
+    // Touch down, the witch's bullets into the target one a shot, touch up (slow motion).
     protected static void Shoot(string target, int shots)
     {
         FirePooling.instance.StartFiring();
@@ -87,13 +95,14 @@ public abstract class GameTest : IDisposable
             for (int frames = 0; frames < 30 && !Shown(fire); frames++) Engine.Frame();
             Touch(fire, target);
         }
+        FirePooling.instance.OnUp();
     }
 
     protected static void KillFirstWave()
     {
         Shoot("Bat1", 2);
         Shoot("Bat2", 2);
-        Wait(1.1f);
+        Wait(2.2f);
     }
 
     protected static void ClearLevel()
