@@ -26,7 +26,8 @@ public static class Program
             if (line.Length == 0 || line.StartsWith("#")) continue;
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             if (line == "quit") break;
-            Run(line);
+            try { Run(line); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { Console.WriteLine("bad argument in '" + line + "'"); }
         }
         PlayerPrefs.Save();
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api). No ad network is reachable
 // here: nothing ever loads (IsLoaded() is false, loading raises OnAdFailedToLoad); a banner only
-// remembers whether it is shown.
+// remembers whether it is shown, and prints a line when that changes, in place of the screen.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -42,9 +42,15 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public bool IsShown { get; private set; }
         public void LoadAd(AdRequest request) { }
-        public void Show() { IsShown = true; }
-        public void Hide() { IsShown = false; }
-        public void Destroy() { IsShown = false; }
+        public void Show() { Shown(true); }
+        public void Hide() { Shown(false); }
+        public void Destroy() { Shown(false); }
+
+        void Shown(bool shown)
+        {
+            if (shown != IsShown) Console.WriteLine(shown ? "[ad] banner shown" : "[ad] banner hidden");
+            IsShown = shown;
+        }
     }
 
     public class InterstitialAd

@@ -52,11 +52,6 @@ public class IAPPurchaserManager : MonoBehaviour, IStoreListener
 
     private void BuyProduct(string productId)
     {
-        if (StoreController == null)
-        {
-            ShowResult("Purchase Failed. Store Not Available");
-            return;
-        }
         StoreController.InitiatePurchase(productId);
     }
 
