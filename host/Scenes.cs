@@ -141,6 +141,7 @@ public static class Scenes
         Transform root = canvas.transform;
         MainUIManager main = canvas.GetComponent<MainUIManager>();
         Fill(main, root);
+        canvas.GetComponent<DailyRewardHandler>().MainTotalCoins = main.TotalCoinsText[0];
         Fill(canvas.GetComponent<DailyRewardHandler>(), root);
 
         foreach (GameObject go in new[] { main.MagicWandBtnObj, main.MagicBroomBtnObj, main.FeaturesBtnObj })
@@ -208,7 +209,7 @@ public static class Scenes
             foreach (GameObject part in parts) Nest(root, part.name, "WitchPreview", false);
         foreach (string part in new[] { "BrownBroom", "SilverBroom", "GoldBroom", "BrownBroomWitchPart", "SilverBroomWitchPart", "GoldBroomWitchPart" })
             Nest(root, part, "WitchPreview", false);
-        foreach (string part in new[] { "Day1", "Day2", "Day3", "Day4", "Day5", "Day6", "RewardInNext", "CollectDailyRewardObj", "MainTotalCoins" })
+        foreach (string part in new[] { "Day1", "Day2", "Day3", "Day4", "Day5", "Day6", "RewardInNext", "CollectDailyRewardObj" })
             Nest(root, part, "DailyRewardPanel", !part.StartsWith("Day"));
         Nest(root, "CoinsRewardedText", "CoinsRewardedPanel");
         Deactivate(root, "MainMenuHolder", "CoinsCollectedStatusPanel", "LoadingPanel", "UpgradePanel", "PurchaseOrNotPanel", "DailyRewardPanel", "CoinsRewardedPanel");

@@ -246,12 +246,12 @@ public class MainZoneTests : GameTest
         Assert.Equal(200, Coins);
         Assert.Equal(2, PlayerPrefs.GetInt("Day"));
         Assert.Equal("100 Coins Rewarded", TextOf("CoinsRewardedText"));
-        Assert.Equal("200", TextOf("MainTotalCoins"));
         Assert.False(Shown("CollectDailyRewardObj"));
         Wait(2.1f);
         Assert.False(Shown("CoinsRewardedPanel"));
         Tap(daily.BackToMain);
         Assert.True(Shown("MainPanel"));
+        Assert.Equal("200", TextOf("TotalCoinsText (1)"));
     }
 
     [Fact]
