@@ -141,8 +141,9 @@ public static class Scenes
         Transform root = canvas.transform;
         MainUIManager main = canvas.GetComponent<MainUIManager>();
         Fill(main, root);
-        canvas.GetComponent<DailyRewardHandler>().MainTotalCoins = main.TotalCoinsText[0];
-        Fill(canvas.GetComponent<DailyRewardHandler>(), root);
+        DailyRewardHandler daily = canvas.GetComponent<DailyRewardHandler>();
+        daily.MainTotalCoins = main.TotalCoinsText[0];
+        Fill(daily, root);
 
         foreach (GameObject go in new[] { main.MagicWandBtnObj, main.MagicBroomBtnObj, main.FeaturesBtnObj })
             go.AddComponent<Button>().image = go.AddComponent<Image>();
