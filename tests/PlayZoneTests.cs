@@ -100,8 +100,12 @@ public class PlayZoneTests : GameTest
         Wait(1);
         Assert.InRange(Find("Bat1").transform.position.x, 3.9f, 4.1f);
         Assert.True(Find("Bat1").GetComponent<EnemyNew>().IsWaveReached && Find("Bat2").GetComponent<EnemyNew>().IsWaveReached);
-        Wait(14);
-        GameObject shot = Find("SimpleFireEnemy(Clone)");
+        GameObject shot = null;
+        for (float t = 0; t < 14 && shot == null; t += 0.5f)
+        {
+            Wait(0.5f);
+            shot = Find("SimpleFireEnemy(Clone)");
+        }
         Assert.NotNull(shot);
         float x = shot.transform.position.x;
         Wait(0.5f);
