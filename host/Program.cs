@@ -27,7 +27,7 @@ public static class Program
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
             if (line == "quit") break;
             try { Run(line); }
-            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException) { Console.WriteLine("bad argument in '" + line + "'"); }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is ArgumentException) { Console.WriteLine("bad argument in '" + line + "'"); }
         }
         PlayerPrefs.Save();
     }

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -404,5 +406,20 @@ public class PlayZoneTests : GameTest
         Assert.True(Find("Laugh").GetComponent<AudioSource>().isPlaying);
         Tap(Play.RateUs);
         Assert.Equal("market://details?id=com.DefaultCompany.WitchAdventures", Application.lastOpenedURL);
+    }
+
+    [Fact]
+    public void HostRefusesAnAssetOfTheWrongTypeAndStillSaves()
+    {
+        string prefs = Path.GetTempFileName();
+        Console.SetIn(new StringReader("Canvas.OnTapToPlayClick\nCanvas.OnMainPlayClick\nCanvas.OnStageSelected 1\nCanvas.OnStoryLineNextClick\n"
+            + "Canvas.OnStageLevelSelected 1\nwait 2\nLaugh.PlaySound SimpleFire\nLaugh.PlaySound WitchLaugh\n"));
+        Engine.Reset();
+        Program.Main(new[] { prefs });
+        string heard = Heard();
+        Assert.Contains("bad argument in 'Laugh.PlaySound SimpleFire'", heard);
+        Assert.Contains("[sound] WitchLaugh", heard);
+        Assert.Contains("Stage1Level1IsUnlocked", File.ReadAllText(prefs));
+        File.Delete(prefs);
     }
 }
