@@ -334,12 +334,23 @@ public class MainZoneTests : GameTest
     [Fact]
     public void BannerShowsInMenusOnly()
     {
-        Func<bool> banner = () => ((BannerView)typeof(AdsManager).GetField("AdmobBanner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AdsManager.Instance)).IsShown;
+        System.Reflection.FieldInfo view = typeof(AdsManager).GetField("AdmobBanner", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        Func<bool> banner = () => ((BannerView)view.GetValue(AdsManager.Instance)).IsShown;
         Assert.True(banner());
         StartLevel(1, 1);
         Assert.False(banner());
         ClearLevel();
         Assert.True(banner());
+
+        // With its size set to None no banner is made, and the menus' show and hide do nothing.
+        UnityEngine.Object.DestroyImmediate(AdsManager.Instance.gameObject);
+        GameObject none = new GameObject("AdsManager");
+        none.SetActive(false);
+        none.AddComponent<AdsManager>().Banner_Size = AdsManager.BannerSize.None;
+        none.SetActive(true);
+        Reload();
+        StartLevel(1, 1);
+        Assert.Null(view.GetValue(AdsManager.Instance));
     }
 
     [Fact]

@@ -168,32 +168,32 @@ public class AdsManager : MonoBehaviour
 
     public void ShowSmartBannerAtTop()
     {
-        AdmobBanner.Show();
+        if (AdmobBanner != null) AdmobBanner.Show();
     }
 
     public void ShowSmartBannerAtBottom()
     {
-        AdmobBanner.Show();
+        if (AdmobBanner != null) AdmobBanner.Show();
     }
 
     public void ShowBannerAtTop()
     {
-        AdmobBanner.Show();
+        if (AdmobBanner != null) AdmobBanner.Show();
     }
 
     public void ShowBannerAtBottom()
     {
-        AdmobBanner.Show();
+        if (AdmobBanner != null) AdmobBanner.Show();
     }
 
     public void HideBanner()
     {
-        AdmobBanner.Hide();
+        if (AdmobBanner != null) AdmobBanner.Hide();
     }
 
     public void DestroyBanner()
     {
-        AdmobBanner.Destroy();
+        if (AdmobBanner != null) AdmobBanner.Destroy();
     }
 
     #endregion
