@@ -414,7 +414,7 @@ public class MainUIManager : MonoBehaviour
                 WitchHatBtns[i - 1].transform.Find("Price").GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Hat" + i.ToString() + "Price").ToString();
             }
         }
-        SlectHatInternal();
+        SelectHatInternal();
 
         //------- Witch Hats Check End -------
 
@@ -437,7 +437,7 @@ public class MainUIManager : MonoBehaviour
                 WitchClothesBtns[i - 1].transform.Find("Price").GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Clothes" + i.ToString() + "Price").ToString();
             }
         }
-        SlectClothesInternal();
+        SelectClothesInternal();
 
         //------- Witch Clothes Check End -------
 
@@ -460,7 +460,7 @@ public class MainUIManager : MonoBehaviour
                 WitchStockingBtns[i - 1].transform.Find("Price").GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Stocking" + i.ToString() + "Price").ToString();
             }
         }
-        SlectStockingInternal();
+        SelectStockingInternal();
 
         //------- Witch Stocking End -------
 
@@ -483,7 +483,7 @@ public class MainUIManager : MonoBehaviour
                     WitchShoeBtns[i - 1].transform.Find("Price").GetComponentInChildren<Text>().text = PlayerPrefs.GetInt("Shoe" + i.ToString() + "Price").ToString();
                 }
             }
-            SlectShoeInternal();
+            SelectShoeInternal();
 
             //------- Witch Shoe End -------
         #endregion
@@ -932,7 +932,7 @@ public class MainUIManager : MonoBehaviour
             WitchHatBtns[CurrentHatShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
             CurrentHatShowing = hatnumber;
 
-			SlectHatInternal();
+			SelectHatInternal();
             SoundManager.Instance.PlaySfx("ClickSfx");
         }
 		else
@@ -948,7 +948,7 @@ public class MainUIManager : MonoBehaviour
                 WitchHatBtns[CurrentHatShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
                 CurrentHatShowing = hatnumber;
 
-				SlectHatInternal();
+				SelectHatInternal();
 				Debug.Log("Purchase And Select");
                 SoundManager.Instance.PlaySfx("UpgradedSfx");
                 UpdateTotalCoins();
@@ -961,7 +961,7 @@ public class MainUIManager : MonoBehaviour
             }
 		}
 	}
-	private void SlectHatInternal()
+	private void SelectHatInternal()
 	{
 		WitchHats[CurrentHatShowing - 1].SetActive(true);
 	    WitchHatBtns[CurrentHatShowing - 1].interactable = false;
@@ -984,7 +984,7 @@ public class MainUIManager : MonoBehaviour
             WitchClothesBtns[CurrentClothesShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
             CurrentClothesShowing = Clothesnumber;
 
-			SlectClothesInternal();
+			SelectClothesInternal();
             SoundManager.Instance.PlaySfx("ClickSfx");
         }
 		else
@@ -1000,7 +1000,7 @@ public class MainUIManager : MonoBehaviour
                 WitchClothesBtns[CurrentClothesShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
                 CurrentClothesShowing = Clothesnumber;
 
-				SlectClothesInternal();
+				SelectClothesInternal();
 				Debug.Log("Purchase And Select");
                 SoundManager.Instance.PlaySfx("UpgradedSfx");
                 UpdateTotalCoins();
@@ -1013,7 +1013,7 @@ public class MainUIManager : MonoBehaviour
             }
 		}
 	}
-	private void SlectClothesInternal()
+	private void SelectClothesInternal()
 	{
 		WitchClothes[CurrentClothesShowing - 1].SetActive(true);
 	    WitchClothesBtns[CurrentClothesShowing - 1].interactable = false;
@@ -1036,7 +1036,7 @@ public class MainUIManager : MonoBehaviour
             WitchStockingBtns[CurrentStockingShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
             CurrentStockingShowing = Stockingnumber;
 
-            SlectStockingInternal();
+            SelectStockingInternal();
             SoundManager.Instance.PlaySfx("ClickSfx");
         }
         else
@@ -1052,7 +1052,7 @@ public class MainUIManager : MonoBehaviour
                 WitchStockingBtns[CurrentStockingShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
                 CurrentStockingShowing = Stockingnumber;
 
-                SlectStockingInternal();
+                SelectStockingInternal();
                 Debug.Log("Purchase And Select");
                 SoundManager.Instance.PlaySfx("UpgradedSfx");
                 UpdateTotalCoins();
@@ -1065,7 +1065,7 @@ public class MainUIManager : MonoBehaviour
             }
         }
     }
-    private void SlectStockingInternal()
+    private void SelectStockingInternal()
     {
         WitchStocking[CurrentStockingShowing - 1].SetActive(true);
         WitchStockingBtns[CurrentStockingShowing - 1].interactable = false;
@@ -1088,7 +1088,7 @@ public class MainUIManager : MonoBehaviour
             WitchShoeBtns[CurrentShoeShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
             CurrentShoeShowing = Shoenumber;
 
-            SlectShoeInternal();
+            SelectShoeInternal();
             SoundManager.Instance.PlaySfx("ClickSfx");
         }
         else
@@ -1104,7 +1104,7 @@ public class MainUIManager : MonoBehaviour
                 WitchShoeBtns[CurrentShoeShowing - 1].transform.Find("Select").GetComponentInChildren<Text>().color = Color.white;
                 CurrentShoeShowing = Shoenumber;
 
-                SlectShoeInternal();
+                SelectShoeInternal();
                 Debug.Log("Purchase And Select");
                 SoundManager.Instance.PlaySfx("UpgradedSfx");
                 UpdateTotalCoins();
@@ -1117,7 +1117,7 @@ public class MainUIManager : MonoBehaviour
             }
         }
     }
-    private void SlectShoeInternal()
+    private void SelectShoeInternal()
     {
         WitchShoes[CurrentShoeShowing - 1].SetActive(true);
         WitchShoeBtns[CurrentShoeShowing - 1].interactable = false;
