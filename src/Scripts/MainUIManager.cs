@@ -492,9 +492,9 @@ public class MainUIManager : MonoBehaviour
         if (PlayerPrefs.GetString("IsComboUpgraded").Equals("Yes"))
         {
             ComboUpgradeBtn.interactable = false;
-            GameObject Upgradednot = ComboUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
-            Upgradednot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, Upgradednot.GetComponent<RectTransform>().anchoredPosition.y);
-            Upgradednot.GetComponent<Text>().text = "Upgraded";
+            GameObject upgradeamount = ComboUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
+            upgradeamount.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, upgradeamount.GetComponent<RectTransform>().anchoredPosition.y);
+            upgradeamount.GetComponent<Text>().text = "Upgraded";
             ComboUpgradeBtn.transform.Find("CoinImage").gameObject.SetActive(false);
         }
         else
@@ -517,9 +517,9 @@ public class MainUIManager : MonoBehaviour
             WitchSpeedSlider.value = WitchSpeedSlider.maxValue;
             WitchSpeedSlider.GetComponentsInChildren<Slider>()[1].value = WitchSpeedSlider.maxValue;
             WitchSpeedUpgradeBtn.interactable = false;
-            GameObject Upgradednot = WitchSpeedUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
-            Upgradednot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, Upgradednot.GetComponent<RectTransform>().anchoredPosition.y);
-            Upgradednot.GetComponent<Text>().text = "UPGRADED";
+            GameObject upgradeamount = WitchSpeedUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
+            upgradeamount.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, upgradeamount.GetComponent<RectTransform>().anchoredPosition.y);
+            upgradeamount.GetComponent<Text>().text = "UPGRADED";
             WitchSpeedUpgradeBtn.transform.Find("CoinImage").gameObject.SetActive(false);
         }
         #endregion
@@ -1138,9 +1138,9 @@ public class MainUIManager : MonoBehaviour
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - PlayerPrefs.GetInt("ComboUpgradePrice"));
 
             ComboUpgradeBtn.interactable = false;
-            GameObject Upgradednot = ComboUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
-            Upgradednot.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, Upgradednot.GetComponent<RectTransform>().anchoredPosition.y);
-            Upgradednot.GetComponent<Text>().text = "Upgraded";
+            GameObject upgradeamount = ComboUpgradeBtn.transform.Find("UpgradeAmountText").gameObject;
+            upgradeamount.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, upgradeamount.GetComponent<RectTransform>().anchoredPosition.y);
+            upgradeamount.GetComponent<Text>().text = "Upgraded";
             ComboUpgradeBtn.transform.Find("CoinImage").gameObject.SetActive(false);
 
             PlayerPrefs.SetString("IsComboUpgraded", "Yes");
