@@ -1338,9 +1338,9 @@ public class MainUIManager : MonoBehaviour
     }
 
 
-    private void BroomBtnHandle(Button btn, bool istrue, string msg)
+    private void BroomBtnHandle(Button btn, bool interactable, string msg)
     {
-        btn.interactable = istrue;
+        btn.interactable = interactable;
         btn.image.sprite = UnlockedSprite;
         GameObject upgradeamount = btn.transform.Find("UpgradeAmountText").gameObject;
         upgradeamount.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, upgradeamount.GetComponent<RectTransform>().anchoredPosition.y);
@@ -1507,9 +1507,9 @@ public class MainUIManager : MonoBehaviour
 
     }
 
-    private void WitchFireBtnHandle(Button btn, bool istrue, string msg)
+    private void WitchFireBtnHandle(Button btn, bool interactable, string msg)
     {
-        btn.interactable = istrue;
+        btn.interactable = interactable;
         btn.image.sprite = UnlockedSprite;
         GameObject upgradeamount = btn.transform.Find("UpgradeAmountText").gameObject;
         upgradeamount.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, upgradeamount.GetComponent<RectTransform>().anchoredPosition.y);
