@@ -396,7 +396,7 @@ public class MainUIManager : MonoBehaviour
 
         #region UpgradePanelCheck
 
-        #region WitchFeatureCheck1
+        #region WitchFeatureCheck
         //------- Witch Hats Check Start -------
         CurrentHatShowing = PlayerPrefs.GetInt("CurrentHat");
         for (int i = 1; i <= 8; i++)
@@ -488,7 +488,7 @@ public class MainUIManager : MonoBehaviour
             //------- Witch Shoe End -------
         #endregion
 
-        #region WitchFireCheck2
+        #region WitchFireCheck
         if (PlayerPrefs.GetString("IsComboUpgraded").Equals("Yes"))
         {
             ComboUpgradeBtn.interactable = false;
@@ -503,7 +503,7 @@ public class MainUIManager : MonoBehaviour
         }
         #endregion
 
-        #region WitchSpeedCheck3
+        #region WitchSpeedCheck
         CurrentWitchSpeedUpgrade = PlayerPrefs.GetInt("CurrentWitchSpeedUpgrade");
         if(CurrentWitchSpeedUpgrade <= 5)
         {
@@ -663,7 +663,7 @@ public class MainUIManager : MonoBehaviour
 
         #endregion
 
-        #region OthersCheck2
+        #region OthersCheck
 
         UpdateTotalCoins();
 
@@ -1581,7 +1581,7 @@ public class MainUIManager : MonoBehaviour
         Application.Quit();
     }
     #endregion
-    #region Rewarded Adds
+    #region Rewarded Ads
 
     public void EarnCoinsByWatchingVideo()
     {
