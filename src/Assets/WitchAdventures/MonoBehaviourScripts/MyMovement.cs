@@ -31,8 +31,8 @@ public class MyMovement : MonoBehaviour {
         } else {
             transform.DOPath(MyMovementPath, PathCompleteDuration, pathtype, pathmode, 5, Color.white).OnComplete(Reached).SetEase(easetypePath);
         }
-        PlayerController player1 = (PlayerController) FindObjectOfType(typeof(PlayerController));
-        player = player1.transform;
+        PlayerController playerController = (PlayerController) FindObjectOfType(typeof(PlayerController));
+        player = playerController.transform;
     }
 
     void Reached() {
@@ -51,9 +51,8 @@ public class MyMovement : MonoBehaviour {
     }
 
     void Attack() {
-        Transform traget = player;
-        Vector3 Rndnum = new Vector3(traget.position.x, traget.position.y + Random.Range(-0.25f,0.25f), 0);
-        transform.DOMove(Rndnum, 5).SetEase(Ease.InBack).OnComplete(BackToOriginal);
+        Vector3 attackPosition = new Vector3(player.position.x, player.position.y + Random.Range(-0.25f,0.25f), 0);
+        transform.DOMove(attackPosition, 5).SetEase(Ease.InBack).OnComplete(BackToOriginal);
     }
     void BackToOriginal() {
         Debug.Log("Attacked");
