@@ -54,13 +54,13 @@ public class EnemyNew : MonoBehaviour
         {
             if( IsWaveReached)
             {
-                yield return new WaitForSeconds((float)Random.Range(FireRate-2f,FireRate+5f));
+                yield return new WaitForSeconds(Random.Range(FireRate-2f,FireRate+5f));
                 Instantiate(Resources.Load(MyFireName) , transform.position , Quaternion.identity);
             }else
             {
                 yield return new WaitForSeconds(1f);
             }
-            yield return new WaitForSeconds( (float)Random.Range(1,3));
+            yield return new WaitForSeconds( Random.Range(1,3));
 
         }
     }
