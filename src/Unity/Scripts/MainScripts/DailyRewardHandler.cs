@@ -22,8 +22,7 @@ public class DailyRewardHandler : MonoBehaviour
             PlayerPrefs.SetInt("Day", 1);
         }
 
-        string sr = PlayerPrefs.GetString("PlayDate");
-        oldDate = Convert.ToDateTime(sr);
+        oldDate = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"));
 
         if(PlayerPrefs.GetInt("Day")==1)
         {
@@ -92,8 +91,7 @@ public class DailyRewardHandler : MonoBehaviour
     {
 
         Debug.Log("New Reward!");
-        string pdate = Convert.ToString(DateTime.Now);
-        PlayerPrefs.SetString("PlayDate", pdate);
+        PlayerPrefs.SetString("PlayDate", Convert.ToString(DateTime.Now));
         if (PlayerPrefs.GetInt("Day") == 1)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + 100);
@@ -143,8 +141,7 @@ public class DailyRewardHandler : MonoBehaviour
             Day1.SetActive(true);
         }
         MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
-        string sr = PlayerPrefs.GetString("PlayDate");
-        oldDate = Convert.ToDateTime(sr);
+        oldDate = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"));
         CollectDailyRewardObj.SetActive(false);
         StartCounting = false;
         StartCoroutine("Counting");
