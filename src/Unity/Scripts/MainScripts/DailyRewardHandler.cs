@@ -69,9 +69,9 @@ public class DailyRewardHandler : MonoBehaviour
             yield return new WaitForSeconds(1f);
             if (!StartCounting)
             {
-                TimeSpan spantemp = System.DateTime.Now.Subtract(oldDate);
-                RewardInNext.text = (23 - spantemp.Hours).ToString() + " : " + (59 - spantemp.Minutes).ToString() + " : " + (60 - spantemp.Seconds).ToString();
-                if (spantemp.Days >= 1)
+                TimeSpan span = System.DateTime.Now.Subtract(oldDate);
+                RewardInNext.text = (23 - span.Hours).ToString() + " : " + (59 - span.Minutes).ToString() + " : " + (60 - span.Seconds).ToString();
+                if (span.Days >= 1)
                 {
                     CollectDailyRewardObj.SetActive(true);
                     RewardInNext.text = " -- : -- : -- ";
