@@ -68,6 +68,6 @@ public class EnvManager : MonoBehaviour
         // rearrangeorder
         PooledTiles.RemoveAt(0);
         PooledTiles.Add(temp);
-        PooledTiles[PooledTiles.Count-1].transform.position = new Vector2(PooledTiles[PooledTiles.Count-2].transform.position.x + 19.15f,0);
+        PooledTiles[PooledTiles.Count-1].transform.position = new Vector2(PooledTiles[PooledTiles.Count-2].transform.position.x + TileMovement.TileWidth,0);
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TileMovement : MonoBehaviour
 {
     public float Speed = 3f;
-    const float TileWidth = 19.15f;
+    public const float TileWidth = 19.15f;
 
     EnvManager envManager;
 
