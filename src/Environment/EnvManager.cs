@@ -62,12 +62,12 @@ public class EnvManager : MonoBehaviour
 
     public void RearrangeTiles()
     {
-        GameObject temp = PooledTiles[0];
-        temp.GetComponent<TileMovement>().OnVariantOffOther();
+        GameObject tile = PooledTiles[0];
+        tile.GetComponent<TileMovement>().OnVariantOffOther();
 
         // rearrangeorder
         PooledTiles.RemoveAt(0);
-        PooledTiles.Add(temp);
+        PooledTiles.Add(tile);
         PooledTiles[PooledTiles.Count-1].transform.position = new Vector2(PooledTiles[PooledTiles.Count-2].transform.position.x + TileMovement.TileWidth,0);
     }
 }
