@@ -284,7 +284,7 @@ public static class Scenes
             for (int i = 0; i < 3; i++)
             {
                 tiles[e][i] = Obj("Env" + (e + 1) + "TilesToPool (" + (i + 1) + ")", envs[e].transform, true, typeof(TileMovement));
-                tiles[e][i].transform.position = new Vector2(i * 19.15f, 0);
+                tiles[e][i].transform.position = new Vector2(i * TileMovement.TileWidth, 0);
                 for (int v = 0; v < 3; v++) Obj("Variant (" + (v + 1) + ")", tiles[e][i].transform, v == 0, typeof(SpriteRenderer));
             }
         }
