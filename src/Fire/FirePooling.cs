@@ -49,15 +49,15 @@ public class FirePooling : MonoBehaviour
 
     void ins( Vector3 pos , Quaternion q)
     {
-        GameObject gameobj= GetFireToPooled();
-        if( gameobj == null)
+        GameObject fire= GetFireToPooled();
+        if( fire == null)
         {
             return;
         }
-        gameobj.transform.position = new Vector3( pos.x , pos.y ,pos.z);
-        gameobj.transform.rotation = q;
-        gameobj.GetComponent<BoxCollider2D>().enabled = true;
-        gameobj.SetActive(true);
+        fire.transform.position = pos;
+        fire.transform.rotation = q;
+        fire.GetComponent<BoxCollider2D>().enabled = true;
+        fire.SetActive(true);
     }
     
     public void Firing(){
