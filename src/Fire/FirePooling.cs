@@ -47,7 +47,7 @@ public class FirePooling : MonoBehaviour
        InvokeRepeating("Firing",FireDelay,FireDelay);
     }
 
-    void ins( Vector3 pos , Quaternion q)
+    void InsFire( Vector3 pos , Quaternion q)
     {
         GameObject fire= GetFireToPooled();
         if( fire == null)
@@ -65,42 +65,42 @@ public class FirePooling : MonoBehaviour
         {
             if( CurrentTotalFiring == 1)
             {
-                ins( pc._1BulletPoint.position , pc._1BulletPoint.rotation);
+                InsFire( pc._1BulletPoint.position , pc._1BulletPoint.rotation);
             }else if( CurrentTotalFiring == 2)
             {
                 for( int i=0;i<pc._2BulletPoint.Length;i++)
                 {
-                    ins( pc._2BulletPoint[i].position , pc._2BulletPoint[i].rotation);
+                    InsFire( pc._2BulletPoint[i].position , pc._2BulletPoint[i].rotation);
                 }
             }else if( CurrentTotalFiring == 3)
             {
                 for( int i=0;i<pc._3BulletPoint.Length;i++)
                 {
-                    ins( pc._3BulletPoint[i].position , pc._3BulletPoint[i].rotation);
+                    InsFire( pc._3BulletPoint[i].position , pc._3BulletPoint[i].rotation);
                 }
             }else if( CurrentTotalFiring == 4)
             {
                 for( int i=0;i<pc._4BulletPoint.Length;i++)
                 {
-                    ins( pc._4BulletPoint[i].position , pc._4BulletPoint[i].rotation);
+                    InsFire( pc._4BulletPoint[i].position , pc._4BulletPoint[i].rotation);
                 }
             }else if( CurrentTotalFiring == 5)
             {
                 for( int i=0;i<pc._5BulletPoint.Length;i++)
                 {
-                    ins( pc._5BulletPoint[i].position , pc._5BulletPoint[i].rotation);
+                    InsFire( pc._5BulletPoint[i].position , pc._5BulletPoint[i].rotation);
                 }
             }else if( CurrentTotalFiring == 6)
             {
                 for( int i=0;i<pc._6BulletPoint.Length;i++)
                 {
-                    ins( pc._6BulletPoint[i].position , pc._6BulletPoint[i].rotation);
+                    InsFire( pc._6BulletPoint[i].position , pc._6BulletPoint[i].rotation);
                 }
             }else if( CurrentTotalFiring == 7)
             {
                 for( int i=0;i<pc._7BulletPoint.Length;i++)
                 {
-                    ins( pc._7BulletPoint[i].position , pc._7BulletPoint[i].rotation);
+                    InsFire( pc._7BulletPoint[i].position , pc._7BulletPoint[i].rotation);
                 }
             }
             SoundManager.Instance.PlaySfx(firename);
