@@ -12,8 +12,8 @@ public class Bird : MonoBehaviour
         {
             transform.position = new Vector2(Random.Range(14, 17), Random.Range(1, 6));
         }
-        float temprange = Random.Range(0.2f, 0.4f);
-        transform.localScale = new Vector3(temprange, temprange, transform.localScale.z);
+        float scale = Random.Range(0.2f, 0.4f);
+        transform.localScale = new Vector3(scale, scale, transform.localScale.z);
     }
 
     // Update is called once per frame
