@@ -23,14 +23,14 @@ public class HitsPooling : MonoBehaviour
         }
     }
 
-    public void EnemyHitPToPooled(Transform pos)
+    public void EnemyHitPToPooled(Transform hit)
     {
          GameObject normalHit = GetEnemyHitPToPooled(); 
          if (normalHit == null)
          {
              return;
          }
-         normalHit.transform.position = new Vector2(pos.position.x + 0.5f, pos.position.y);
+         normalHit.transform.position = new Vector2(hit.position.x + 0.5f, hit.position.y);
          normalHit.SetActive(true); 
          normalHit.GetComponent<AutoDisableHitP>().Invoke("AutoDisableHitPFun", 1f);
     }
