@@ -26,7 +26,7 @@ public class PlayUIManager : MonoBehaviour
 
     public int GameOverResumeWithCoinsAmount = 250;
 
-    int TotalCoins;
+    int LevelCoins;
 
     void Awake() {
         instance = this;
@@ -138,7 +138,7 @@ public class PlayUIManager : MonoBehaviour
         GameOverResumePanel.SetActive(false);
         GameOverFinalPanel.SetActive(true);
         DOTween.defaultTimeScaleIndependent = true;
-        GameOverCoinsText.DOText(TotalCoins.ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(GameOverCountPreviousCoins);
+        GameOverCoinsText.DOText(LevelCoins.ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(GameOverCountPreviousCoins);
         GameOverCoinsText.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SfxVolume");
         GameOverCoinsText.GetComponent<AudioSource>().Play();
     }
@@ -148,7 +148,7 @@ public class PlayUIManager : MonoBehaviour
     }
 
     void GameOverCountTotal() {
-        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + TotalCoins);
+        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + LevelCoins);
         GameOverTotalCoinsText.DOText(PlayerPrefs.GetInt("TotalCoins").ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(OnCountingGameOver);
     }
 
@@ -206,7 +206,7 @@ public class PlayUIManager : MonoBehaviour
         AdsManager.Instance.ShowUnityAd();
         CompletePanel.SetActive(true);
         DOTween.defaultTimeScaleIndependent = true;
-        LevelCompleteCoinsText.DOText(TotalCoins.ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(CountPreviousCoins);
+        LevelCompleteCoinsText.DOText(LevelCoins.ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(CountPreviousCoins);
         LevelCompleteCoinsText.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SfxVolume");
         LevelCompleteCoinsText.GetComponent<AudioSource>().Play();
         Instantiate(Resources.Load("FireWorks"));
@@ -217,7 +217,7 @@ public class PlayUIManager : MonoBehaviour
     }
 
     void CountTotal() {
-        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + TotalCoins);
+        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + LevelCoins);
         TotalCoinsText.DOText(PlayerPrefs.GetInt("TotalCoins").ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(OnCountingComplete);
     }
 
@@ -249,8 +249,8 @@ public class PlayUIManager : MonoBehaviour
     }
 
     public void UpdateCoins(int coins) {
-        TotalCoins = TotalCoins + coins;
-        CoinsText.text = "Coins: " + TotalCoins.ToString();
+        LevelCoins = LevelCoins + coins;
+        CoinsText.text = "Coins: " + LevelCoins.ToString();
     }
 
     public void DoubleTheCoins() {
@@ -268,13 +268,13 @@ public class PlayUIManager : MonoBehaviour
     public void RewardingDoubleCoins() {
         DoubleTheCoinsHolder.SetActive(false);
         DOTween.defaultTimeScaleIndependent = true;
-        LevelCompleteCoinsText.DOText((TotalCoins*2).ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(DoubleCoinsCountTotalCoinsNow);
+        LevelCompleteCoinsText.DOText((LevelCoins*2).ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(DoubleCoinsCountTotalCoinsNow);
         LevelCompleteCoinsText.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("SfxVolume");
         LevelCompleteCoinsText.GetComponent<AudioSource>().Play();
     }
 
     void DoubleCoinsCountTotalCoinsNow() {
-        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + TotalCoins);
+        PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") + LevelCoins);
         TotalCoinsText.DOText(PlayerPrefs.GetInt("TotalCoins").ToString(), 1, true, ScrambleMode.Numerals, null).OnComplete(OnDoubleCoinsCountingComplete);
     }
 
