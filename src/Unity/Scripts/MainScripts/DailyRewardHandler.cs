@@ -10,7 +10,7 @@ public class DailyRewardHandler : MonoBehaviour
     public Text RewardInNext, CoinsRewardedText,MainTotalCoins;
     DateTime newDate;
     DateTime oldDate;
-    bool StartCounting;
+    bool IsRewardReady;
     void Start()
     {
         if (!PlayerPrefs.HasKey("PlayDate"))
@@ -53,11 +53,11 @@ public class DailyRewardHandler : MonoBehaviour
         {
             CollectDailyRewardObj.SetActive(true);
            RewardInNext.text = " -- : -- : -- ";
-            StartCounting = true;
+            IsRewardReady = true;
         }
         else
         {
-            StartCounting = false;
+            IsRewardReady = false;
             StartCoroutine("Counting");
             CollectDailyRewardObj.SetActive(false);
         }
@@ -67,7 +67,7 @@ public class DailyRewardHandler : MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(1f);
-            if (!StartCounting)
+            if (!IsRewardReady)
             {
                 TimeSpan span = System.DateTime.Now.Subtract(oldDate);
                 RewardInNext.text = (23 - span.Hours).ToString() + " : " + (59 - span.Minutes).ToString() + " : " + (60 - span.Seconds).ToString();
@@ -75,7 +75,7 @@ public class DailyRewardHandler : MonoBehaviour
                 {
                     CollectDailyRewardObj.SetActive(true);
                     RewardInNext.text = " -- : -- : -- ";
-                    StartCounting = true;
+                    IsRewardReady = true;
                     yield break;
                 }
             }
@@ -143,7 +143,7 @@ public class DailyRewardHandler : MonoBehaviour
         MainTotalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
         oldDate = Convert.ToDateTime(PlayerPrefs.GetString("PlayDate"));
         CollectDailyRewardObj.SetActive(false);
-        StartCounting = false;
+        IsRewardReady = false;
         StartCoroutine("Counting");
         CoinsRewardedPanel.SetActive(true);
         Invoke("CoinsRewarded", 2);
